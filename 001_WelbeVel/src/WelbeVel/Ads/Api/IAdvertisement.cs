@@ -153,6 +153,56 @@ namespace WelbeVel.Ads.Api
     }
 
     #endregion Implementation IInterstitialAd
+    #region Implementation IRewardedVideoAd
+    /// <summary>
+    /// Rewarded video contract for networks. As with interstitials, its Show methods take no
+    /// callbacks; the reward arrives through OnRewardedVideoAdResultCompleteEvent.
+    /// </summary>
+    public interface IRewardedVideoAd : IRewardedVideoAdEvents
+    {
+        #region Properties
+        bool IsRewardedVideoAdEnabled { get; }
+        #endregion Properties
+
+        #region Methods
+
+        void SetRewardedVideoAdEnabledState(bool isEnabled);
+
+        void PreloadRewardedVideoAd();
+
+        void PreloadRewardedVideoAd(string tag);
+
+        void ShowRewardedVideoAds();
+
+        void ShowRewardedVideoAds(string tag);
+
+        bool IsRewardedVideoAvailable();
+        bool IsRewardedVideoAvailable(string tag);
+        #endregion Methods
+    }
+
+    public interface IRewardedVideoAdEvents
+    {
+        #region Events
+        event Action<string> OnRewardedVideoAdAvailableEvent;
+
+        event Action<string> OnRewardedVideoAdShowEvent;
+
+        event Action<string> OnRewardedVideoAdHideEvent;
+
+        event Action<string> OnRewardedVideoAdShowFailedEvent;
+
+        event Action<string> OnRewardedVideoAdFetchFailedEvent;
+
+        event Action<string> OnRewardedVideoAdResultCompleteEvent;
+
+        event Action<string> OnRewardedVideoAdAudioStartedEvent;
+
+        event Action<string> OnRewardedVideoAdAudioFinishedEvent;
+        #endregion Events
+    }
+
+    #endregion Implementation IRewardedVideoAd
 
     #region Rewards
     /// <summary>

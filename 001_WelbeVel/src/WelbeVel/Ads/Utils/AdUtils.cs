@@ -1,0 +1,4 @@
+namespace WelbeVel.Ads.Utils
+{
+    // Named by HeyzapAdNetwork's using directive; nothing in it is used yet.
+}

@@ -1,0 +1,4 @@
+namespace WelbeVel.Models
+{
+    // Named by IAdHandler's using directive; nothing in it is used yet.
+}

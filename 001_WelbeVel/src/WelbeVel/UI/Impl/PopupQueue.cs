@@ -1,0 +1,93 @@
+namespace WelbeVel.UI.Impl
+{
+    using System.Collections.Generic;
+
+    using WelbeVel.UI.Api;
+
+    /// <summary>
+    /// Holds the popups waiting to be shown, in order, and fills each one from the pools when its
+    /// turn comes.
+    /// </summary>
+    public class PopupQueue
+    {
+        private readonly Queue<PopupData> waiting = new Queue<PopupData>();
+        private readonly PopupPool<PopupBase> popupPool;
+        private readonly PopupPool<PopupButton> buttonPool;
+        private readonly PopupPool<PopupImage> imagePool;
+        private readonly PopupPool<PopupLabel> labelPool;
+
+        #region Constructors
+        public PopupQueue(PopupPool<PopupBase> popupPool, PopupPool<PopupButton> buttonPool, PopupPool<PopupImage> imagePool, PopupPool<PopupLabel> labelPool)
+        {
+            this.popupPool = popupPool;
+            this.buttonPool = buttonPool;
+            this.imagePool = imagePool;
+            this.labelPool = labelPool;
+        }
+        #endregion Constructors
+
+        #region Properties
+        public int Count
+        {
+            get { return this.waiting.Count; }
+        }
+        #endregion Properties
+
+        #region Public methods
+        public void Enqueue(PopupData popupData)
+        {
+            this.waiting.Enqueue(popupData);
+        }
+
+        /// <summary>
+        /// Takes the next waiting popup and sets its images, labels and buttons from its data,
+        /// each a child of the popup.
+        /// </summary>
+        public PopupBase Dequeue()
+        {
+            PopupData data = this.waiting.Dequeue();
+            PopupBase popup = this.popupPool.Get();
+            popup.Data = data;
+
+            foreach (PopupImageData imageData in data.Images)
+            {
+                PopupImage image = this.imagePool.Get();
+                image.Set(imageData);
+                image.transform.SetParent(popup.transform);
+                popup.Images.Add(image);
+            }
+
+            foreach (PopupLabelData labelData in data.Labels)
+            {
+                PopupLabel label = this.labelPool.Get();
+                label.Set(labelData);
+                label.transform.SetParent(popup.transform);
+                popup.Labels.Add(label);
+            }
+
+            foreach (PopupButtonData buttonData in data.Buttons)
+            {
+                PopupButton button = this.buttonPool.Get();
+                button.Set(buttonData);
+                button.transform.SetParent(popup.transform);
+                popup.Buttons.Add(button);
+            }
+
+            return popup;
+        }
+
+        /// <summary>
+        /// Returns the popup's parts to their pools; the popup itself goes back to the runner's pool.
+        /// </summary>
+        public void Release(PopupBase popup)
+        {
+            popup.Images.ForEach(this.imagePool.Return);
+            popup.Labels.ForEach(this.labelPool.Return);
+            popup.Buttons.ForEach(this.buttonPool.Return);
+            popup.Images.Clear();
+            popup.Labels.Clear();
+            popup.Buttons.Clear();
+        }
+        #endregion Public methods
+    }
+}
