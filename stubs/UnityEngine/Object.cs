@@ -60,7 +60,7 @@ namespace UnityEngine
         {
             this.name = name;
             isAsset = asset;
-            transform = AddComponent<RectTransform>();
+            transform = (Transform)Attach(new RectTransform());
             if (!asset)
             {
                 StandIn.Register(this);
