@@ -66,8 +66,8 @@ public class HeyzapHandler : MonoBehaviour, IAdHandler
 
 		_isInitialized = true;
 		HeyzapAds.Start(_publisherId);
-		HZInterstitialAd.SetDisplayListener(OnInterstitialAdState);
-		HZIncentivizedAd.SetDisplayListener(OnRewardedVideoAdState);
+		HZFullscreenAd.Interstitial.SetDisplayListener(OnInterstitialAdState);
+		HZFullscreenAd.Incentivized.SetDisplayListener(OnRewardedVideoAdState);
 		HZBannerAd.SetDisplayListener(OnBannerAdState);
 	}
 
@@ -125,7 +125,7 @@ public class HeyzapHandler : MonoBehaviour, IAdHandler
 
 	public bool IsInterstitialAdAvailable(string tag)
 	{
-		return _isInterstitialAdEnabled && HZInterstitialAd.IsAvailable(tag);
+		return _isInterstitialAdEnabled && HZFullscreenAd.Interstitial.IsAvailable(tag);
 	}
 
 	public bool IsRewardedVideoAdAvailable()
@@ -135,7 +135,7 @@ public class HeyzapHandler : MonoBehaviour, IAdHandler
 
 	public bool IsRewardedVideoAdAvailable(string tag)
 	{
-		return _isRewardedVideoAdEnabled && HZIncentivizedAd.IsAvailable(tag);
+		return _isRewardedVideoAdEnabled && HZFullscreenAd.Incentivized.IsAvailable(tag);
 	}
 
 	public void SetBannerAdEnabledState(bool isEnabled)
@@ -170,7 +170,7 @@ public class HeyzapHandler : MonoBehaviour, IAdHandler
 
 		_onInterstitialClosed = onClosed;
 		_onInterstitialFailed = onFailed;
-		HZInterstitialAd.Show(tag);
+		HZFullscreenAd.Interstitial.Show(tag);
 	}
 
 	public void ShowRewardedVideoAd(Action onSucces = null, Action onClosed = null, Action onFailed = null)
@@ -188,7 +188,7 @@ public class HeyzapHandler : MonoBehaviour, IAdHandler
 		_onRewardedVideoSucces = onSucces;
 		_onRewardedVideoClosed = onClosed;
 		_onRewardedVideoFailed = onFailed;
-		HZIncentivizedAd.Show(tag);
+		HZFullscreenAd.Incentivized.Show(tag);
 	}
 
 	public void ShowBannerAd(int position)
@@ -223,7 +223,7 @@ public class HeyzapHandler : MonoBehaviour, IAdHandler
 	{
 		if (_isInterstitialAdEnabled)
 		{
-			HZInterstitialAd.Fetch(tag);
+			HZFullscreenAd.Interstitial.Fetch(tag);
 		}
 	}
 
@@ -236,7 +236,7 @@ public class HeyzapHandler : MonoBehaviour, IAdHandler
 	{
 		if (_isRewardedVideoAdEnabled)
 		{
-			HZIncentivizedAd.Fetch(tag);
+			HZFullscreenAd.Incentivized.Fetch(tag);
 		}
 	}
 

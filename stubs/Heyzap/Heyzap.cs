@@ -24,56 +24,6 @@ namespace Heyzap
         }
     }
 
-    public static class HZInterstitialAd
-    {
-        private static readonly FullscreenAds _ads = new FullscreenAds("interstitial", false);
-
-        public static void SetDisplayListener(AdDisplayListener listener)
-        {
-            _ads.listener = listener;
-        }
-
-        public static void Fetch(string tag)
-        {
-            _ads.Fetch(tag);
-        }
-
-        public static bool IsAvailable(string tag)
-        {
-            return _ads.IsAvailable(tag);
-        }
-
-        public static void Show(string tag)
-        {
-            _ads.Show(tag);
-        }
-    }
-
-    public static class HZIncentivizedAd
-    {
-        private static readonly FullscreenAds _ads = new FullscreenAds("rewarded video", true);
-
-        public static void SetDisplayListener(AdDisplayListener listener)
-        {
-            _ads.listener = listener;
-        }
-
-        public static void Fetch(string tag)
-        {
-            _ads.Fetch(tag);
-        }
-
-        public static bool IsAvailable(string tag)
-        {
-            return _ads.IsAvailable(tag);
-        }
-
-        public static void Show(string tag)
-        {
-            _ads.Show(tag);
-        }
-    }
-
     public static class HZBannerAd
     {
         private static AdDisplayListener _listener;
@@ -105,20 +55,29 @@ namespace Heyzap
         }
     }
 
-    internal sealed class FullscreenAds
+    /// <summary>A fullscreen format: interstitials, or incentivized (rewarded) videos.</summary>
+    public sealed class HZFullscreenAd
     {
+        public static readonly HZFullscreenAd Interstitial = new HZFullscreenAd("interstitial", false);
+        public static readonly HZFullscreenAd Incentivized = new HZFullscreenAd("rewarded video", true);
+
         private readonly System.Collections.Generic.HashSet<string> _fetched = new System.Collections.Generic.HashSet<string>();
         private readonly string _kind;
         private readonly bool _rewarded;
-        internal AdDisplayListener listener;
+        private AdDisplayListener _listener;
 
-        internal FullscreenAds(string kind, bool rewarded)
+        private HZFullscreenAd(string kind, bool rewarded)
         {
             _kind = kind;
             _rewarded = rewarded;
         }
 
-        internal void Fetch(string tag)
+        public void SetDisplayListener(AdDisplayListener listener)
+        {
+            _listener = listener;
+        }
+
+        public void Fetch(string tag)
         {
             tag = tag ?? HeyzapAds.DefaultTag;
             if (!HeyzapAds.started)
@@ -130,12 +89,12 @@ namespace Heyzap
             Report("available", tag);
         }
 
-        internal bool IsAvailable(string tag)
+        public bool IsAvailable(string tag)
         {
             return _fetched.Contains(tag ?? HeyzapAds.DefaultTag);
         }
 
-        internal void Show(string tag)
+        public void Show(string tag)
         {
             tag = tag ?? HeyzapAds.DefaultTag;
             if (!_fetched.Remove(tag))
@@ -154,7 +113,7 @@ namespace Heyzap
 
         private void Report(string state, string tag)
         {
-            listener?.Invoke(state, tag);
+            _listener?.Invoke(state, tag);
         }
     }
 }

@@ -87,7 +87,6 @@ namespace UnityEngine
         private static void Frame()
         {
             _time += Step;
-            _keysDown.Clear();
             _keysDown.UnionWith(_keysNext);
             _keysNext.Clear();
             StartPending();
