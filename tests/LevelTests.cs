@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 using Xunit;
 
@@ -51,6 +52,7 @@ public class LevelTests
             .Concat(new[] { "show count", "setMob", "505*dragMob" }).ToArray());
         Assert.Contains("count: 13", output);
         AssertEnded(scene, output);
+        Assert.Single(Regex.Matches(output, "Audio: lEnd plays"));
     }
 
     [Fact]
@@ -76,8 +78,11 @@ public class LevelTests
         Assert.Contains("bItem[0]: active=True alpha=1", missed);
         Assert.Contains("dummy: active=True alpha=1 interactable=True blocksRaycasts=True " + Home, missed);
 
-        string output = scene.Play(new[] { "mouse 0 0" }
-            .Concat(Repeat(12, "bDrag", "dragItem", "dropItem", "205*dragItem2", "bDrag3", "dragItem3", "dropItem3"))
+        // The first wipe of a dish keeps the tissue's sprite.
+        Assert.Contains("sprite=none", scene.Play("mouse 0 0", "bDrag", "dragItem", "dropItem", "dragItem2", "show dummy2"));
+
+        string output = scene.Play(new[] { "204*dragItem2", "bDrag3", "dragItem3", "dropItem3" }
+            .Concat(Repeat(11, "bDrag", "dragItem", "dropItem", "205*dragItem2", "bDrag3", "dragItem3", "dropItem3"))
             .Concat(new[] { "show count" }).ToArray());
         Assert.Contains("count: 12", output);
         AssertEnded(scene, output);

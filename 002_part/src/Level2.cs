@@ -269,7 +269,7 @@ public class Level2 : MonoBehaviour
 			house.Enable(Btns[2],false);
 			house.Enable(Btns[3],false);
 			house.Visible (mobLoader, false);
-			// The end flag keeps the done panel, sparks and flowers from firing again on later
+			// The end flag keeps the done panel, sparks, flowers and end sound from firing again on later
 			// drag calls.
 			if (end == 0) {
 				end = 1;
@@ -278,8 +278,8 @@ public class Level2 : MonoBehaviour
 				for (int i = 0; i < Flower.Length; i++) {
 					Flower [i].Play ();
 				}
+				house.Sound (lEnd, true);
 			}
-			house.Sound (lEnd, true);
 		}
 		int hit = house.checkHit (waterDust, Mob);
 		if (hit == 1)

@@ -96,7 +96,7 @@ public class Level5 : MonoBehaviour
             {
                 house.changeSprite(dummy2, tisSp[1]);
             }
-            else if (a > 0.6f && a < 9)
+            else if (a > 0.6f && a < 0.9f)
             {
                 house.changeSprite(dummy2, tisSp[2]);
             }
