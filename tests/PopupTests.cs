@@ -6,7 +6,7 @@ using WelbeVel.UI.Api;
 using WelbeVel.UI.Impl;
 using Xunit;
 
-/// <summary>Popups through PopupHandler, and the UI bases. The popup runner lives for the whole run, so no scene is unloaded here.</summary>
+/// <summary>Popups through PopupHandler, and the UI bases.</summary>
 public class PopupTests
 {
     private static PopupBase Shown()
@@ -58,6 +58,45 @@ public class PopupTests
 
         Assert.Equal(new[] { "first No", "second Accepted" }, answers);
         Assert.DoesNotContain(StandIn.Scene.Select(g => g.GetComponent<PopupBase>()), p => p != null && p.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void APopupShowsAndAnswersAfterALevelChange()
+    {
+        List<string> answers = new List<string>();
+        PopupHandler.Show(PopupBuilder.DefaultOkePopup(null, "Before", ""), (button, result) => answers.Add("before " + result));
+        Shown().Buttons[0].Click();
+
+        StandIn.Reset();
+        PopupHandler.Show(PopupBuilder.DefaultOkePopup(null, "After", ""), (button, result) => answers.Add("after " + result));
+        PopupBase popup = Shown();
+        Assert.Equal(new[] { "After", "", "OK" }, Texts(popup));
+        popup.Buttons[0].Click();
+
+        Assert.Equal(new[] { "before Accepted", "after Accepted" }, answers);
+    }
+
+    [Fact]
+    public void AButtonShowsItsLabelColourImageAndIcon()
+    {
+        Color red = new Color(1, 0, 0, 1);
+        Sprite background = new Sprite("background");
+        Sprite icon = new Sprite("icon");
+        PopupHandler.Show(new PopupBuilder().SetPopupName("Shop").AddButton("Buy", PopupButtonType.Custom, PopupResultType.Accepted, null,
+                              new PopupLabelData(PopupLabelType.Description, "Buy", red),
+                              new PopupImageData(PopupImageType.Background, background, Color.white),
+                              new PopupImageData(PopupImageType.Icon, icon, red)), null);
+
+        PopupButton button = Shown().Buttons.Single();
+        Assert.Equal(("Buy", red), (button.GetComponent<UnityEngine.UI.Text>().text, button.GetComponent<UnityEngine.UI.Text>().color));
+        Assert.Equal(new[] { background, icon }, button.Images.Select(i => i.ImageComponent.sprite));
+        Assert.Equal(new[] { Color.white, red }, button.Images.Select(i => i.ImageComponent.color));
+        Assert.All(button.Images, i => Assert.Same(button.transform, i.transform.parent));
+
+        PopupImage shownIcon = button.Images[1];
+        button.Click();
+        Assert.Empty(button.Images);
+        Assert.False(shownIcon.gameObject.activeSelf);
     }
 
     [Fact]

@@ -25,18 +25,26 @@ namespace WelbeVel.UI.Impl
     }
 
     /// <summary>
-    /// A popup button showing its label; a press runs the button's own callback, then
-    /// OnClickedEvent.
+    /// A popup button showing its label in the label's colour; a press runs the button's own
+    /// callback, then OnClickedEvent.
     /// </summary>
     [RequireComponent(typeof(Text))]
     public class PopupButton : ButtonBase
     {
         public PopupButtonData Data { get; private set; }
 
+        /// <summary>
+        /// The background image, then the icon, each when the data has one: PopupQueue fills them
+        /// from its image pool as children of the button.
+        /// </summary>
+        public List<PopupImage> Images { get; } = new List<PopupImage>();
+
         public void Set(PopupButtonData data)
         {
             this.Data = data;
-            this.GetComponent<Text>().text = data.LabelData != null ? data.LabelData.Message : data.Name;
+            Text text = this.GetComponent<Text>();
+            text.text = data.LabelData != null ? data.LabelData.Message : data.Name;
+            text.color = data.LabelData != null ? data.LabelData.Color : Color.black;
         }
 
         protected override void OnClick()

@@ -6,6 +6,7 @@ namespace WelbeVel.UI.Impl
 
     /// <summary>
     /// Hands out active copies of its prefab, reusing the ones taken back before making new ones.
+    /// The copies live for the whole run, as the pool does, so a level change keeps them.
     /// </summary>
     public class PopupPool<T> where T : Component
     {
@@ -23,6 +24,7 @@ namespace WelbeVel.UI.Impl
         public T Get()
         {
             T item = this.pooled.Count > 0 ? this.pooled.Pop() : Object.Instantiate(this.prefab);
+            Object.DontDestroyOnLoad(item.gameObject);
             item.gameObject.SetActive(true);
             return item;
         }

@@ -41,7 +41,7 @@ namespace WelbeVel.UI.Impl
 
         /// <summary>
         /// Takes the next waiting popup and sets its images, labels and buttons from its data,
-        /// each a child of the popup.
+        /// each a child of the popup, and each button's image and icon as children of the button.
         /// </summary>
         public PopupBase Dequeue()
         {
@@ -71,16 +71,34 @@ namespace WelbeVel.UI.Impl
                 button.Set(buttonData);
                 button.transform.SetParent(popup.transform);
                 popup.Buttons.Add(button);
+
+                foreach (PopupImageData imageData in new[] { buttonData.ImageData, buttonData.IconData })
+                {
+                    if (imageData != null)
+                    {
+                        PopupImage image = this.imagePool.Get();
+                        image.Set(imageData);
+                        image.transform.SetParent(button.transform);
+                        button.Images.Add(image);
+                    }
+                }
             }
 
             return popup;
         }
 
         /// <summary>
-        /// Returns the popup's parts to their pools; the popup itself goes back to the runner's pool.
+        /// Returns the popup's parts, and its buttons' images, to their pools; the popup itself goes
+        /// back to the runner's pool.
         /// </summary>
         public void Release(PopupBase popup)
         {
+            foreach (PopupButton button in popup.Buttons)
+            {
+                button.Images.ForEach(this.imagePool.Return);
+                button.Images.Clear();
+            }
+
             popup.Images.ForEach(this.imagePool.Return);
             popup.Labels.ForEach(this.labelPool.Return);
             popup.Buttons.ForEach(this.buttonPool.Return);

@@ -9,7 +9,8 @@ namespace WelbeVel.UI.Impl
 
     /// <summary>
     /// Shows one popup at a time: once the popup on screen is answered, the next waiting one shows
-    /// in the following frame.
+    /// in the following frame. It lives for the whole run, as PopupHandler does, so a level change
+    /// keeps it.
     /// </summary>
     public class PopupRunner : MonoBehaviour
     {
@@ -33,6 +34,11 @@ namespace WelbeVel.UI.Impl
         #endregion Public methods
 
         #region MonoHandlers
+        private void Awake()
+        {
+            DontDestroyOnLoad(this.gameObject);
+        }
+
         private void Update()
         {
             if (!this.isRunning || this.current != null)
