@@ -2,6 +2,8 @@ namespace WelbeVel.UI.Impl
 {
     using System.Collections.Generic;
 
+    using UnityEngine;
+
     using WelbeVel.UI.Api;
 
     /// <summary>
@@ -51,10 +53,7 @@ namespace WelbeVel.UI.Impl
 
             foreach (PopupImageData imageData in data.Images)
             {
-                PopupImage image = this.imagePool.Get();
-                image.Set(imageData);
-                image.transform.SetParent(popup.transform);
-                popup.Images.Add(image);
+                popup.Images.Add(this.GetImage(imageData, popup.transform));
             }
 
             foreach (PopupLabelData labelData in data.Labels)
@@ -76,10 +75,7 @@ namespace WelbeVel.UI.Impl
                 {
                     if (imageData != null)
                     {
-                        PopupImage image = this.imagePool.Get();
-                        image.Set(imageData);
-                        image.transform.SetParent(button.transform);
-                        button.Images.Add(image);
+                        button.Images.Add(this.GetImage(imageData, button.transform));
                     }
                 }
             }
@@ -107,5 +103,18 @@ namespace WelbeVel.UI.Impl
             popup.Buttons.Clear();
         }
         #endregion Public methods
+
+        #region Helpers
+        /// <summary>
+        /// Takes an image from the pool, set from its data, as a child of parent.
+        /// </summary>
+        private PopupImage GetImage(PopupImageData imageData, Transform parent)
+        {
+            PopupImage image = this.imagePool.Get();
+            image.Set(imageData);
+            image.transform.SetParent(parent);
+            return image;
+        }
+        #endregion Helpers
     }
 }
