@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 using UnityEngine;
 using Xunit;
@@ -66,16 +67,20 @@ public class AdTests
     }
 
     [Fact]
-    public void ForwardersPassOnlyTheFirstEventWhileTheHandlerRaisesEach()
+    public void ForwardersPassEveryEventOfEachFormat()
     {
-        int raised = 0;
-        _handler.OnInterstitialAdAvailableEvent += tag => raised++;
+        for (int i = 0; i < 2; i++)
+        {
+            _network.PreloadInterstitialAd();
+            _network.ShowInterstitialAd();
+            _network.PreloadRewardedVideoAd();
+            _network.ShowRewardedVideoAds();
+            _network.ShowBannerAd();
+        }
 
-        _network.PreloadInterstitialAd("a");
-        _network.PreloadInterstitialAd("b");
-
-        Assert.Equal(2, raised);
-        Assert.Equal(new[] { "interstitial available a" }, _events);
+        Assert.Equal(2, _events.Count(e => e == "interstitial hide default"));
+        Assert.Equal(2, _events.Count(e => e == "rewarded complete default"));
+        Assert.Equal(2, _events.Count(e => e == "banner loaded default"));
     }
 
     [Fact]
@@ -93,6 +98,10 @@ public class AdTests
         _network.SetInterstitialAdEnabledState(true);
         Assert.True(_network.IsInterstitialAdAvailable());
         Assert.False(_network.IsInterstitialAdAvailable("other"));
+
+        // A network's first call may be a setter.
+        new HeyzapAdNetwork().SetRewardedVideoAdEnabledState(false);
+        Assert.False(_network.IsRewardedVideoAdEnabled);
     }
 
     [Fact]
@@ -140,5 +149,10 @@ public class AdTests
         Assert.DoesNotContain("Preloaded", capped);
         Assert.Equal(18, capped.Split("IsRewardedVideoAvailable : False").Length - 1);
         Assert.Contains("children=[\"Show InterstitialAd with ad tag : default\", \"Show Failed", capped);
+
+        // The buttons still work once the screen is disabled and enabled again.
+        Scene.Find("HeyzapTest").SetActive(false);
+        Scene.Find("HeyzapTest").SetActive(true);
+        Assert.Contains("IsInterstitialAvailable : False", scene.Play("click _isInterstitialAvailableButton", "show _contentParent"));
     }
 }

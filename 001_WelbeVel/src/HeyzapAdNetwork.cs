@@ -62,7 +62,10 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 
 	public void SetBannerAdEnabledState(bool isEnabled)
 	{
-		_handler.SetBannerAdEnabledState(isEnabled);
+		if(Check())
+		{
+			_handler.SetBannerAdEnabledState(isEnabled);
+		}
 	}
 
 	public void DestroyBannerAd()
@@ -101,8 +104,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 	{
 		if(Check())
 		{
-			// Locals start as null so each lambda can refer to itself and detach from the handler
-			// inside its own body.
+			// Each forwarder stays attached, so every banner error and load is forwarded.
 			Action<string> onBannerError = null, onBannerLoaded = null;
 
 			onBannerError = (mssg) =>
@@ -111,10 +113,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnBannerAdErrorEvent(mssg);
 				}
-
-				// After the first banner error, later errors from the handler are no longer
-				// forwarded. The same holds for the loaded event.
-				_handler.OnBannerAdErrorEvent -= onBannerError;
 			};
 
 			onBannerLoaded = (mssg) =>
@@ -123,8 +121,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnBannerAdLoadedEvent(mssg);
 				}
-
-				_handler.OnBannerAdLoadedEvent -= onBannerLoaded;
 			};
 
 			_handler.OnBannerAdErrorEvent += onBannerError;
@@ -155,7 +151,10 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 
 	public void SetInterstitialAdEnabledState(bool isEnabled)
 	{
-		_handler.SetInterstitialAdEnabledState(isEnabled);
+		if(Check())
+		{
+			_handler.SetInterstitialAdEnabledState(isEnabled);
+		}
 	}
 
 	public bool IsInterstitialAdAvailable()
@@ -237,16 +236,13 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 			Action <string> onInterstitialAdAvailable = null, onInterstitialAdFetchFailed = null, onInterstitialAdHide = null, onInterstitialAdShow = null, onInterstitialAdShowFailed = null;
 			Action <string> onInterstitialAdAudioStarted = null, onInterstitialAdAudioFinished = null;
 
-			// Each non-audio forwarder fires at most once, because it removes itself from the
-			// handler after raising its event.
+			// Each forwarder stays attached to the handler and raises its event every time.
 			onInterstitialAdAvailable = (mssg) =>
 			{
 				if(OnInterstitialAdAvailableEvent != null)
 				{
 					OnInterstitialAdAvailableEvent(mssg);
 				}
-
-				_handler.OnInterstitialAdAvailableEvent -= onInterstitialAdAvailable;
 			};
 
 			onInterstitialAdFetchFailed = (mssg) =>
@@ -255,8 +251,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnInterstitialAdFetchFailedEvent(mssg);
 				}
-
-				_handler.OnInterstitialAdFetchFailedEvent -= onInterstitialAdFetchFailed;
 			};
 
 			onInterstitialAdHide = (mssg) =>
@@ -265,8 +259,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnInterstitialAdHideEvent(mssg);
 				}
-
-				_handler.OnInterstitialAdHideEvent -= onInterstitialAdHide;
 			};
 
 			onInterstitialAdShow = (mssg) =>
@@ -275,8 +267,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnInterstitialAdShowEvent(mssg);
 				}
-
-				_handler.OnInterstitialAdShowEvent -= onInterstitialAdShow;
 			};
 
 			onInterstitialAdShowFailed = (mssg) =>
@@ -285,11 +275,8 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnInterstitialAdShowFailedEvent(mssg);
 				}
-
-				_handler.OnInterstitialAdShowFailedEvent -= onInterstitialAdShowFailed;
 			};
 
-			// Audio forwarders never detach, so every audio start and finish is forwarded.
 			onInterstitialAdAudioStarted = (msg) =>
 			{
 				if(OnInterstitialAdAudioStartedEvent != null)
@@ -346,7 +333,10 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 
 	public void SetRewardedVideoAdEnabledState(bool isEnabled)
 	{
-		_handler.SetRewardedVideoAdEnabledState(isEnabled);
+		if(Check())
+		{
+			_handler.SetRewardedVideoAdEnabledState(isEnabled);
+		}
 	}
 
 	public bool IsRewardedVideoAvailable()
@@ -430,16 +420,13 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 			Action <string> onRewardedVideoAdAudioStarted = null;
 			Action <string> onRewardedVideoAdAudioFinished = null;
 
-			// += on a null local works like =. The result is the same self-detaching forwarder as
-			// for interstitials.
+			// += on a null local works like =. As for interstitials, every event is forwarded.
 			onRewardedVideoAdAvailable += (mssg) =>
 			{
 				if(OnRewardedVideoAdAvailableEvent != null)
 				{
 					OnRewardedVideoAdAvailableEvent(mssg);
 				}
-
-				_handler.OnRewardedVideoAdAvailableEvent -= onRewardedVideoAdAvailable;
 			};
 
 			onRewardedVideoAdFetchFailed += (mssg) =>
@@ -448,8 +435,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnRewardedVideoAdFetchFailedEvent(mssg);
 				}
-
-				_handler.OnRewardedVideoAdFetchFailedEvent -= onRewardedVideoAdFetchFailed;
 			};
 
 			onRewardedVideoAdHide += (mssg) =>
@@ -458,8 +443,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnRewardedVideoAdHideEvent(mssg);
 				}
-
-				_handler.OnRewardedVideoAdHideEvent -= onRewardedVideoAdHide;
 			};
 
 			onRewardedVideoAdResultComplete += (mssg) =>
@@ -468,8 +451,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnRewardedVideoAdResultCompleteEvent(mssg);
 				}
-
-				_handler.OnRewardedVideoAdResultCompleteEvent -= onRewardedVideoAdResultComplete;
 			};
 
 			onRewardedVideoAdShow += (mssg) =>
@@ -478,8 +459,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnRewardedVideoAdShowEvent(mssg);
 				}
-
-				_handler.OnRewardedVideoAdShowEvent -= onRewardedVideoAdShow;
 			};
 
 			onRewardedVideoAdShowFailed += (mssg) =>
@@ -488,8 +467,6 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				{
 					OnRewardedVideoAdShowFailedEvent(mssg);
 				}
-
-				_handler.OnRewardedVideoAdShowFailedEvent -= onRewardedVideoAdShowFailed;
 			};
 
 			onRewardedVideoAdAudioStarted += (msg) =>

@@ -74,7 +74,7 @@ public class HeyzapTest : MonoBehaviour
 
 	private void Start()
 	{
-		// Every button is optional. Unassigned ones are skipped here and in OnDisable.
+		// Every button is optional. Unassigned ones are skipped here and in OnDestroy.
 		if (_showInterstitialButton != null)
 		{
 			_showInterstitialButton.onClick.AddListener(ShowInterstitial);
@@ -172,9 +172,10 @@ public class HeyzapTest : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removes exactly the listeners added in Start.
+	/// Removes exactly the listeners added in Start, which runs only once, so a disabled screen keeps
+	/// them for when it is enabled again.
 	/// </summary>
-	private void OnDisable()
+	private void OnDestroy()
 	{
 		if (_showInterstitialButton != null)
 		{
