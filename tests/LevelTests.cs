@@ -91,13 +91,15 @@ public class LevelTests
     [Fact]
     public void Level7PlaysToItsEnd()
     {
-        Scene scene = new Scene("Level7").Hide("done");
+        Scene scene = new Scene("Level7").Hide("done", "dustItem[1]");
         string missed = scene.Play("mouse 0 0", "hideLi", "mouse 500 500", "dragNet", "dropNet", "show Net", "show dNet");
         Assert.Contains("Net: active=True alpha=1", missed);
         Assert.Contains("dNet: active=True alpha=0", missed);
 
-        string output = scene.Play("mouse 0 0", "dragNet", "dropNet", "dragNet2", "dropNet2",
-            "pipeOnOff", "wait 1.5", "pipeOnOff", "dragItem 0", "dropItem 0", "dragItem 1", "dropItem 1",
+        scene.Play("mouse 0 0", "dragNet", "dropNet", "dragNet2", "dropNet2", "pipeOnOff", "wait 1.5", "pipeOnOff");
+        Assert.Contains("dustItem[1]: active=True alpha=0", scene.Play("mouse 500 500", "dragItem 0", "dropItem 0", "show dustItem[1]"));
+
+        string output = scene.Play("mouse 0 0", "dragItem 0", "dropItem 0", "dragItem 1", "dropItem 1",
             "bdragSham", "dragSham", "dropSham", "wait 1.7", "55*dragBrush", "dropBrush",
             "pipeOnOff", "wait 1.5", "pipeOnOff", "pipeOnOff", "wait 1.5", "pipeOnOff", "pipeOnOff", "wait 1.5", "pipeOnOff",
             "dragNet", "dropNet", "dragNet2", "dropNet2", "changeBtn 1", "changeItem 2", "show step", "show Toy", "nextStep", "wait 5");

@@ -53,6 +53,16 @@ public class MenuTests
     }
 
     [Fact]
+    public void BgMuteFlipsBgStatInASceneWithNoBgSource()
+    {
+        house.bgStat = true;
+        Scene scene = new Scene("bgMute");
+
+        Assert.Equal("house.bgStat: False\n", scene.Play("muteSound", "show house.bgStat"));
+        Assert.Equal("house.bgStat: True\n", scene.Play("muteSound", "show house.bgStat"));
+    }
+
+    [Fact]
     public void MuteSoundAppliesTheSavedChoiceToANewScene()
     {
         house.musicStat = false;

@@ -285,18 +285,18 @@ public class Level7 : MonoBehaviour
             house.Sound(Rev, true);
             house.Enable(dustItem[no], false);
             house.Visible(dItem[no], true);
-        }
-        // Runs on a hit or a miss. Item 0 unlocks item 1, and item 1 unlocks the shampoo, so
-        // debris goes in a fixed order of two.
-        if (no == 0)
-        {
-            house.Visible(Arrow[4], true);
-            house.Enable(dustItem[1], true);
-        }
-        else
-        {
-            house.Visible(Arrow[5], true);
-            house.Drag(Sham, true);
+            // Only a hit goes on. Item 0 unlocks item 1, and item 1 unlocks the shampoo, so
+            // debris goes in a fixed order of two.
+            if (no == 0)
+            {
+                house.Visible(Arrow[4], true);
+                house.Enable(dustItem[1], true);
+            }
+            else
+            {
+                house.Visible(Arrow[5], true);
+                house.Drag(Sham, true);
+            }
         }
     }
 

@@ -16,16 +16,16 @@ public Sprite[] SpSwap;
 		} 
 		
 		/// <summary>
-		/// Flips bgStat together with the mute of the first BG-tagged source.
+		/// Flips bgStat together with the mute of the first BG-tagged source, when one exists.
 		/// </summary>
 		public virtual void muteSound(){
 		 var SceneObj =  GameObject.FindGameObjectsWithTag("BG") ;
 		
 		 if(house.bgStat){
-		  (SceneObj[0].GetComponent(typeof(AudioSource)) as AudioSource).mute = true;
+		  if(SceneObj.Length >0) (SceneObj[0].GetComponent(typeof(AudioSource)) as AudioSource).mute = true;
 		  house.bgStat = false;
 		 }else{
-		  (SceneObj[0].GetComponent(typeof(AudioSource)) as AudioSource).mute = false;
+		  if(SceneObj.Length >0) (SceneObj[0].GetComponent(typeof(AudioSource)) as AudioSource).mute = false;
 		   house.bgStat = true;
 		 }
 		}
