@@ -1,10 +1,7 @@
 using System;
-using Array = System.Array;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 [Serializable]
 public class Level4 : MonoBehaviour
@@ -91,7 +88,7 @@ public class Level4 : MonoBehaviour
             {
                 house.Sound(Rev, true);
                 Burst.Play();
-                countTxt.text = RuntimeServices.op_Addition(count, " / 6");
+                countTxt.text = count + " / 6";
                 hItem[ex].GetComponent<CanvasGroup>().alpha = 0.2f;
             }
             // The sixth correct drop closes the first tray. Set2 waits 0.4 s so the "out"
@@ -129,7 +126,7 @@ public class Level4 : MonoBehaviour
             {
                 Burst2.Play();
                 house.Sound(Rev, true);
-                countTxt2.text = RuntimeServices.op_Addition(count, " / 12");
+                countTxt2.text = count + " / 12";
                 hItem2[ex].GetComponent<CanvasGroup>().alpha = 0.2f;
             }
             // Finishing the second tray hands control to the spray/towel buttons: Btns[0] becomes

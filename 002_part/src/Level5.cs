@@ -1,8 +1,6 @@
 using System;
-using Array = System.Array;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 [Serializable]
 public class Level5 : MonoBehaviour

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using Array = System.Array;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript.Lang;
 
 [Serializable]
 public class Level7 : MonoBehaviour
