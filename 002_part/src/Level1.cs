@@ -180,25 +180,23 @@ public class Level1 : MonoBehaviour
     }
     else
     {
-     var one = Dust[0].GetComponent<CanvasGroup>().alpha;
-     var two = Dust[1].GetComponent<CanvasGroup>().alpha;
-     var three = Dust[2].GetComponent<CanvasGroup>().alpha;
-     var four = Dust[3].GetComponent<CanvasGroup>().alpha;
-     var five = Dust[4].GetComponent<CanvasGroup>().alpha;
-     var six = Dust[5].GetComponent<CanvasGroup>().alpha;
-     var seven = Dust[6].GetComponent<CanvasGroup>().alpha;
-     var eight = Dust[7].GetComponent<CanvasGroup>().alpha;
-     var nine = Dust[8].GetComponent<CanvasGroup>().alpha;
-     var ten = Dust[9].GetComponent<CanvasGroup>().alpha;
+     var a1 = Dust[0].GetComponent<CanvasGroup>().alpha;
+     var a2 = Dust[1].GetComponent<CanvasGroup>().alpha;
+     var a3 = Dust[2].GetComponent<CanvasGroup>().alpha;
+     var a4 = Dust[3].GetComponent<CanvasGroup>().alpha;
+     var a5 = Dust[4].GetComponent<CanvasGroup>().alpha;
+     var a6 = Dust[5].GetComponent<CanvasGroup>().alpha;
+     var a7 = Dust[6].GetComponent<CanvasGroup>().alpha;
+     var a8 = Dust[7].GetComponent<CanvasGroup>().alpha;
+     var a9 = Dust[8].GetComponent<CanvasGroup>().alpha;
+     var a10 = Dust[9].GetComponent<CanvasGroup>().alpha;
      
      // Progress is one minus the mean alpha of the ten dust patches. For example, if every patch
      // is at 0.4 the mean is 0.4 and the bar reads 0.6. Dust needs at least 10 entries.
-     var eleven  = (one + two + three + four + five + six + seven + eight + nine + ten)/10;
+     var meanAlpha = (a1 + a2 + a3 + a4 + a5 + a6 + a7 + a8 + a9 + a10)/10;
       
-     var twelve = 1 - eleven;
-     
      house.Visible(towLoader,true);
-     time = twelve;
+     time = 1 - meanAlpha;
     
     Vector3 towScale = towSlide.transform.localScale;
     towScale.x = time;
@@ -210,8 +208,8 @@ public class Level1 : MonoBehaviour
   // takes 0.02 off both.
   for(var a = 0;a < Dust.Length;a++)
   {
-  var thirteen = house.checkHit(Dust[a],Towel);
-  if(thirteen == 1)
+  var hit = house.checkHit(Dust[a],Towel);
+  if(hit == 1)
   {
    water[a].GetComponent<CanvasGroup>().alpha = water[a].GetComponent<CanvasGroup>().alpha - 0.02f;  
    Dust[a].GetComponent<CanvasGroup>().alpha = Dust[a].GetComponent<CanvasGroup>().alpha - 0.02f;   
@@ -257,13 +255,11 @@ public class Level1 : MonoBehaviour
     }
     else
     {
-     var one = waterDust.GetComponent<CanvasGroup>().alpha;
+     var dirtAlpha = waterDust.GetComponent<CanvasGroup>().alpha;
      
       
-     var five = 1 - one;
-     
      house.Visible(mobLoader,true);
-     time = five;
+     time = 1 - dirtAlpha;
     
     Vector3 mobScale = mobSlide.transform.localScale;
     mobScale.x = time;
@@ -271,8 +267,8 @@ public class Level1 : MonoBehaviour
 
    }
   
-  var six = house.checkHit(waterDust,Mob);
-  if(six == 1)  waterDust.GetComponent<CanvasGroup>().alpha = waterDust.GetComponent<CanvasGroup>().alpha - 0.002f;  
+  var hit = house.checkHit(waterDust,Mob);
+  if(hit == 1)  waterDust.GetComponent<CanvasGroup>().alpha = waterDust.GetComponent<CanvasGroup>().alpha - 0.002f;  
    
   
    Mob.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,100)); 

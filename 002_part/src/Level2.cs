@@ -190,9 +190,8 @@ public class Level2 : MonoBehaviour
 		// The water overlay fades in with progress, and the bar scale matches: 0.5 gives half
 		// opacity and a half-length bar.
 		waterFull.GetComponent<CanvasGroup>().alpha = time;
-		float val = time;
 		Vector3 scale = watSlide.transform.localScale;
-		scale.x = val;
+		scale.x = time;
 		watSlide.transform.localScale = scale;
 		Spray.transform.position = 
 				cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
@@ -220,13 +219,11 @@ public class Level2 : MonoBehaviour
 			float i = Dust [8].GetComponent<CanvasGroup>().alpha;
 			float j = Dust [9].GetComponent<CanvasGroup>().alpha;
 			float k = Dust [10].GetComponent<CanvasGroup>().alpha;
-			float sum = (a + b + c + d + e + f + g + h + i + j + k) / 11;
-			float f2 = 1 - sum;
+			float meanAlpha = (a + b + c + d + e + f + g + h + i + j + k) / 11;
 			house.Visible (towLoader, true);
-			time = f2;
-			float val = time;
+			time = 1 - meanAlpha;
 			Vector3 scale = towSlide.transform.localScale;
-			scale.x = val;
+			scale.x = time;
 			towSlide.transform.localScale = scale;
 		} else {
 			house.Enable (Towel, false);
@@ -254,13 +251,11 @@ public class Level2 : MonoBehaviour
 		// Mop progress is 1 minus the floor dirt alpha. The dirt only drops 0.002 per contact
 		// call, so it takes 500 calls of mopping.
 		if (time < 1) {
-			float b = waterDust.GetComponent<CanvasGroup>().alpha;
-			float f2 = 1 - b;
+			float dirtAlpha = waterDust.GetComponent<CanvasGroup>().alpha;
 			house.Visible (mobLoader, true);
-			time = f2;
-			float val = time;
+			time = 1 - dirtAlpha;
 			Vector3 scale = mobSlide.transform.localScale;
-			scale.x = val;
+			scale.x = time;
 			mobSlide.transform.localScale = scale;
 		} else {
 			house.Enable (Mob, false);
@@ -299,13 +294,11 @@ public class Level2 : MonoBehaviour
 			float c = Dust2 [2].GetComponent<CanvasGroup>().alpha;
 			float d = Dust2 [3].GetComponent<CanvasGroup>().alpha;
 			float e = Dust2 [4].GetComponent<CanvasGroup>().alpha;
-			float sum = (a + b + c + d + e) / 5;
-			float f2 = 1 - sum;
+			float meanAlpha = (a + b + c + d + e) / 5;
 			house.Visible (dustLoader, true);
-			time = f2;
-			float val = time;
+			time = 1 - meanAlpha;
 			Vector3 scale = dustSlide.transform.localScale;
-			scale.x = val;
+			scale.x = time;
 			dustSlide.transform.localScale = scale;
 		} else {
 			house.Enable (Duster, false);

@@ -99,9 +99,8 @@ public class Level3 : MonoBehaviour
 			house.Visible(watLoader,false);
 		}
 		waterFull.GetComponent<CanvasGroup>().alpha = time;
-		float val = time;
 		Vector3 scale = watSlide.transform.localScale;
-		scale.x = val;
+		scale.x = time;
 		watSlide.transform.localScale = scale;
 		Spray.transform.position = 
 				cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
@@ -128,13 +127,11 @@ public class Level3 : MonoBehaviour
 			float i = Dust [8].GetComponent<CanvasGroup>().alpha;
 			float j = Dust [9].GetComponent<CanvasGroup>().alpha;
 			float k = Dust [10].GetComponent<CanvasGroup>().alpha;
-			float sum = (a + b + c + d + e + f + g + h + i + j + k) / 11;
-			float f2 = 1 - sum;
+			float meanAlpha = (a + b + c + d + e + f + g + h + i + j + k) / 11;
 			house.Visible (towLoader, true);
-			time = f2;
-			float val = time;
+			time = 1 - meanAlpha;
 			Vector3 scale = towSlide.transform.localScale;
-			scale.x = val;
+			scale.x = time;
 			towSlide.transform.localScale = scale;
 		} else {
 			house.Enable (Towel, false);
@@ -163,13 +160,11 @@ public class Level3 : MonoBehaviour
 		// The bar shows 1 minus the floor dirt alpha. At 0.002 per contact call, clearing it takes
 		// 500 calls.
 		if (time < 1) {
-			float b = waterDust.GetComponent<CanvasGroup>().alpha;
-			float f2 = 1 - b;
+			float dirtAlpha = waterDust.GetComponent<CanvasGroup>().alpha;
 			house.Visible (mobLoader, true);
-			time = f2;
-			float val = time;
+			time = 1 - dirtAlpha;
 			Vector3 scale = mobSlide.transform.localScale;
-			scale.x = val;
+			scale.x = time;
 			mobSlide.transform.localScale = scale;
 		} else {
 			house.Enable (Mob, false);

@@ -217,10 +217,9 @@ public class Level4 : MonoBehaviour
             float a13 = Dust[12].GetComponent<CanvasGroup>().alpha;
             // Progress is the average dust opacity inverted. If each of the 13 dust patches sits
             // at alpha 0.5, the progress is 1 - 0.5 = 0.5. Dust must hold at least 13 entries.
-            float a0 = (a1 + a2 + a3 + a4 + a5 + a6 + a7 + a8 + a9 + a10 + a11 + a12 + a13) / 13;
-            float a = 1 - a0;
+            float meanAlpha = (a1 + a2 + a3 + a4 + a5 + a6 + a7 + a8 + a9 + a10 + a11 + a12 + a13) / 13;
             house.Visible(towLoader, true);
-            time = a;
+            time = 1 - meanAlpha;
             Vector3 scale = towSlide.transform.localScale;
             scale.x = time;
             towSlide.transform.localScale = scale;

@@ -351,15 +351,14 @@ public class Level7 : MonoBehaviour
             float a2 = Dust[1].GetComponent<CanvasGroup>().alpha;
             float a3 = Dust[2].GetComponent<CanvasGroup>().alpha;
             // Progress is 1 minus the mean of three dust alphas. For example, alphas of 0.4, 0.5
-            // and 0.6 give a0 = 0.5 and progress 0.5. The shampoo layer fades along with it.
-            float a0 = (a1 + a2 + a3) / 3;
-            float a = 1 - a0;
+            // and 0.6 give a mean of 0.5 and progress 0.5. The shampoo layer fades along with it.
+            float meanAlpha = (a1 + a2 + a3) / 3;
             house.Visible(bruLoader, true);
-            time = a;
+            time = 1 - meanAlpha;
             Vector3 scale = bruSlide.transform.localScale;
             scale.x = time;
             bruSlide.transform.localScale = scale;
-            shamAni.transform.GetComponent<CanvasGroup>().alpha = a0;
+            shamAni.transform.GetComponent<CanvasGroup>().alpha = meanAlpha;
         }
         for (int i = 0; i < Dust.Length; i++)
         {
