@@ -52,19 +52,17 @@ public int lft = 1;
 		if(a < b){
 		a = Input.mousePosition.x;
 		if(Slide.transform.localPosition.x >= 152){ }else{
-		float possets = Slide.transform.position.x + speed* Time.deltaTime;
-      Vector3 temp = Slide.transform.position;
-      temp.x = possets;
-      Slide.transform.position = temp;
+      Vector3 pos = Slide.transform.position;
+      pos.x += speed* Time.deltaTime;
+      Slide.transform.position = pos;
 		}
 		
 		}else if(a >= b){
 		 a = Input.mousePosition.x;
 		 if(Slide.transform.localPosition.x <= -466){}else{
-		 float possets2 = Slide.transform.position.x - speed* Time.deltaTime;
-      Vector3 temp2 = Slide.transform.position;
-      temp2.x = possets2;
-      Slide.transform.position = temp2;
+      Vector3 pos = Slide.transform.position;
+      pos.x -= speed* Time.deltaTime;
+      Slide.transform.position = pos;
 		}
 		}
 		

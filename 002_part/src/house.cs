@@ -105,9 +105,9 @@ public static void Visible(Transform GameObj ,bool mode){
 	/// <summary>
 	/// Alpha is forced to 1 first so the state is visible even if the group was hidden.
 	/// </summary>
-	public static void Animate(Animator GameObj,string state){
-	 (GameObj.transform.GetComponent(typeof(CanvasGroup)) as CanvasGroup).alpha = 1;
-	 (GameObj.GetComponent(typeof(Animator)) as Animator).Play(state);}
+	public static void Animate(Animator anim,string state){
+	 (anim.transform.GetComponent(typeof(CanvasGroup)) as CanvasGroup).alpha = 1;
+	 anim.Play(state);}
 	 
 	 //Collider
 	public static int checkHit (Transform Coll , Transform Coll2){
@@ -116,12 +116,12 @@ public static void Visible(Transform GameObj ,bool mode){
 		var x1 = Coll.transform.localPosition.x ;
 		var y1= Coll.transform.localPosition.y ;	
        
-	var halfWidth2 = (Coll2.GetComponent(typeof(RectTransform)) as RectTransform).rect.width ;
+	var width2 = (Coll2.GetComponent(typeof(RectTransform)) as RectTransform).rect.width ;
 var height2 = (Coll2.GetComponent(typeof(RectTransform)) as RectTransform).rect.height ;
 		var x2 = Coll2.transform.localPosition.x ;
 		var y2 = Coll2.transform.localPosition.y ;
 		
-		if(x1 >= x2+halfWidth2 || x1+halfWidth1 <= x2 ||  y1 >= y2+height2 || height1+y1 <= y2){
+		if(x1 >= x2+width2 || x1+halfWidth1 <= x2 ||  y1 >= y2+height2 || height1+y1 <= y2){
 		 return 0;
 		 }else {
 		 return 1;
@@ -237,8 +237,7 @@ iTween.ScaleTo(obj,new Hashtable{{"x",0},{"y",0},{"speed",speed},{"easetype","sp
 	/// </summary>
 	public static void timeHide(Transform obj , float time ){
 	(obj.GetComponent(typeof(CanvasGroup)) as CanvasGroup).alpha = 0;
-	var x = (obj.GetComponent(typeof(MonoBehaviour)) as MonoBehaviour);
-	x.StartCoroutine(timeVisi(time,obj));
+	(obj.GetComponent(typeof(MonoBehaviour)) as MonoBehaviour).StartCoroutine(timeVisi(time,obj));
 	}
 	 
 	 public static IEnumerator timeVisi(float time ,Transform obj){
