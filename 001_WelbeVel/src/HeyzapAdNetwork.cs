@@ -105,9 +105,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 		if(Check())
 		{
 			// Each forwarder stays attached, so every banner error and load is forwarded.
-			Action<string> onBannerError = null, onBannerLoaded = null;
-
-			onBannerError = (mssg) =>
+			Action<string> onBannerError = (mssg) =>
 			{
 				if(OnBannerAdErrorEvent != null)
 				{
@@ -115,7 +113,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onBannerLoaded = (mssg) =>
+			Action<string> onBannerLoaded = (mssg) =>
 			{
 				if(OnBannerAdLoadedEvent != null)
 				{
@@ -233,11 +231,8 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 	{
 		if(Check())
 		{
-			Action <string> onInterstitialAdAvailable = null, onInterstitialAdFetchFailed = null, onInterstitialAdHide = null, onInterstitialAdShow = null, onInterstitialAdShowFailed = null;
-			Action <string> onInterstitialAdAudioStarted = null, onInterstitialAdAudioFinished = null;
-
 			// Each forwarder stays attached to the handler and raises its event every time.
-			onInterstitialAdAvailable = (mssg) =>
+			Action<string> onInterstitialAdAvailable = (mssg) =>
 			{
 				if(OnInterstitialAdAvailableEvent != null)
 				{
@@ -245,7 +240,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onInterstitialAdFetchFailed = (mssg) =>
+			Action<string> onInterstitialAdFetchFailed = (mssg) =>
 			{
 				if(OnInterstitialAdFetchFailedEvent != null)
 				{
@@ -253,7 +248,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onInterstitialAdHide = (mssg) =>
+			Action<string> onInterstitialAdHide = (mssg) =>
 			{
 				if(OnInterstitialAdHideEvent != null)
 				{
@@ -261,7 +256,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onInterstitialAdShow = (mssg) =>
+			Action<string> onInterstitialAdShow = (mssg) =>
 			{
 				if(OnInterstitialAdShowEvent != null)
 				{
@@ -269,7 +264,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onInterstitialAdShowFailed = (mssg) =>
+			Action<string> onInterstitialAdShowFailed = (mssg) =>
 			{
 				if(OnInterstitialAdShowFailedEvent != null)
 				{
@@ -277,7 +272,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onInterstitialAdAudioStarted = (msg) =>
+			Action<string> onInterstitialAdAudioStarted = (msg) =>
 			{
 				if(OnInterstitialAdAudioStartedEvent != null)
 				{
@@ -285,7 +280,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onInterstitialAdAudioFinished = (msg) =>
+			Action<string> onInterstitialAdAudioFinished = (msg) =>
 			{
 				if(OnInterstitialAdAudioFinishedEvent != null)
 				{
@@ -411,17 +406,8 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 	{
 		if(Check())
 		{
-			Action <string> onRewardedVideoAdAvailable = null;
-			Action <string> onRewardedVideoAdFetchFailed = null;
-			Action <string> onRewardedVideoAdResultComplete = null;
-			Action <string> onRewardedVideoAdHide = null;
-			Action <string> onRewardedVideoAdShow = null;
-			Action <string> onRewardedVideoAdShowFailed = null;
-			Action <string> onRewardedVideoAdAudioStarted = null;
-			Action <string> onRewardedVideoAdAudioFinished = null;
-
-			// += on a null local works like =. As for interstitials, every event is forwarded.
-			onRewardedVideoAdAvailable += (mssg) =>
+			// As for interstitials, every event is forwarded.
+			Action<string> onRewardedVideoAdAvailable = (mssg) =>
 			{
 				if(OnRewardedVideoAdAvailableEvent != null)
 				{
@@ -429,7 +415,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onRewardedVideoAdFetchFailed += (mssg) =>
+			Action<string> onRewardedVideoAdFetchFailed = (mssg) =>
 			{
 				if(OnRewardedVideoAdFetchFailedEvent != null)
 				{
@@ -437,7 +423,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onRewardedVideoAdHide += (mssg) =>
+			Action<string> onRewardedVideoAdHide = (mssg) =>
 			{
 				if(OnRewardedVideoAdHideEvent != null)
 				{
@@ -445,7 +431,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onRewardedVideoAdResultComplete += (mssg) =>
+			Action<string> onRewardedVideoAdResultComplete = (mssg) =>
 			{
 				if(OnRewardedVideoAdResultCompleteEvent != null)
 				{
@@ -453,7 +439,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onRewardedVideoAdShow += (mssg) =>
+			Action<string> onRewardedVideoAdShow = (mssg) =>
 			{
 				if(OnRewardedVideoAdShowEvent != null)
 				{
@@ -461,7 +447,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onRewardedVideoAdShowFailed += (mssg) =>
+			Action<string> onRewardedVideoAdShowFailed = (mssg) =>
 			{
 				if(OnRewardedVideoAdShowFailedEvent != null)
 				{
@@ -469,7 +455,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onRewardedVideoAdAudioStarted += (msg) =>
+			Action<string> onRewardedVideoAdAudioStarted = (msg) =>
 			{
 				if(OnRewardedVideoAdAudioStartedEvent != null)
 				{
@@ -477,7 +463,7 @@ public class HeyzapAdNetwork : IAdNetwork, IAdNetworkInit, IInterstitialAd, IRew
 				}
 			};
 
-			onRewardedVideoAdAudioFinished += (msg) =>
+			Action<string> onRewardedVideoAdAudioFinished = (msg) =>
 			{
 				if(OnRewardedVideoAdAudioFinishedEvent != null)
 				{

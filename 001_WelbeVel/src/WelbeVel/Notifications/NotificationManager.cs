@@ -47,7 +47,7 @@ namespace WelbeVel.Notifications
         private static bool IsEnabled
         {
             // Any stored nonzero value counts as enabled: 0 gives false, while 1 or 2 give true.
-            get { return PlayerPrefs.GetInt(_isEnabledPrefKey, _defaultEnabledState) == 0 ? false : true; }
+            get { return PlayerPrefs.GetInt(_isEnabledPrefKey, _defaultEnabledState) != 0; }
 
             // Unity writes PlayerPrefs to disk on a normal quit or on an explicit
             // PlayerPrefs.Save.
@@ -172,11 +172,11 @@ namespace WelbeVel.Notifications
         }
 
         /// <summary>
-        /// arg1 is logged as the device token and arg2 as the error text.
+        /// Logs the device token and the error text.
         /// </summary>
-        private static void OnRemoteFinishedRegister(string arg1, string arg2)
+        private static void OnRemoteFinishedRegister(string deviceToken, string error)
         {
-            Debug.Log("OnRemoteNotificationReceivedEvent - devicetoken : " + arg1 + " || error : " + arg2);
+            Debug.Log("OnRemoteNotificationReceivedEvent - devicetoken : " + deviceToken + " || error : " + error);
         }
 
         private static void OnLocalNotificationReceivedEvent(Notification notification)
